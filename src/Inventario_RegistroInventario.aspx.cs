@@ -364,6 +364,7 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
         txt_fextrema_fin.Text = objDetalle.FechaExtrema_Fin.ToString();
         txt_periodo_retencion.Text = objDetalle.PeriodoRetencion.ToString();
         txt_observaciones.Text = objDetalle.Observaciones;
+        txt_piezadoc.Text = objDetalle.PiezaDoc;
         lbl_idcontenido.Text="";
         pItems.Visible = true;
         pItems.UpdateAfterCallBack = true;
