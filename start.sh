@@ -18,8 +18,7 @@ if [ -z "$(runuser -u postgres -- psql -tAc "select 1 from pg_roles where rolnam
 fi
 
 mkdir -p .run
-pkill -f fastcgi-mono-server4.exe || true
-[ -f .run/nginx.pid ] && nginx -p "$PWD/.run" -c nginx.conf -s stop 2> /dev/null || true
+pkill -f "fastcgi-mono-server4.exe|master process nginx -p" && sleep 1
 cat > .run/nginx.conf <<CONF
 pid $PWD/.run/nginx.pid;
 error_log $PWD/.run/nginx.log;

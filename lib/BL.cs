@@ -116,6 +116,35 @@ namespace Caltavan.Inv.BL
             Conexion.Ejecutar("delete from inventariodetalle where idcontenido = @IdContenido", new { IdContenido });
         }
     }
+
+    public class InventarioCargaBL
+    {
+        public void EliminarInventarioCarga()
+        {
+            Conexion.Ejecutar("delete from inventariocarga", null);
+        }
+
+        public void InsertarInventarioCarga(InventarioCarga obj)
+        {
+            Conexion.Ejecutar("insert into inventariocarga (idarchivo, numerouc, ubicacion, precintoactual, idfondodoc, idseccion, idsubseccion, numeropaquetes, idserie, idsubserie, piezadoc, descripcion, nroregistro, valor, nrofolios, fechaextrema_inicio, fechaextrema_fin, periodoretencion, nivelarchivo, observaciones, estado, idusuario, fechacarga) "
+                + "values (@IdArchivo, @NumeroUC, @Ubicacion, @PrecintoActual, @IdFondoDoc, @IdSeccion, @IdSubSeccion, @NumeroPaquetes, @IdSerie, @IdSubSerie, @PiezaDoc, @Descripcion, @NroRegistro, @Valor, @NroFolios, @FechaExtrema_Inicio, @FechaExtrema_Fin, @PeriodoRetencion, @NivelArchivo, @Observaciones, @Estado, @IdUsuario, @FechaCarga)", obj);
+        }
+
+        /// <summary>
+        /// In one transaction: a unit for each NumeroUC staged and not registered yet, an item for each
+        /// staged row under the unit of its NumeroUC; then staging is emptied.
+        /// </summary>
+        public void ImportarInventarioCarga()
+        {
+            Conexion.Ejecutar("insert into inventariocabecera (numerouc, idarchivo, ubicacion, precintoactual, idfondodoc, idseccion, idsubseccion, numeropaquetes, fechacrea, idusuariocrea, fechamodifica, idusuariomodifica, estado) "
+                + "select distinct on (numerouc) numerouc, idarchivo, ubicacion, precintoactual, idfondodoc, idseccion, idsubseccion, numeropaquetes, fechacarga, idusuario, fechacarga, idusuario, true "
+                + "from inventariocarga c where not exists (select 1 from inventariocabecera h where h.numerouc = c.numerouc) order by numerouc, idcarga; "
+                + "insert into inventariodetalle (idunidad, idserie, idsubserie, descripcion, valor, nroregistro, nrofolios, fechaextrema_inicio, fechaextrema_fin, periodoretencion, nivelarchivo, observaciones, piezadoc, estado) "
+                + "select (select min(idunidad) from inventariocabecera h where h.numerouc = c.numerouc), idserie, idsubserie, descripcion, valor, nroregistro, nrofolios, fechaextrema_inicio, fechaextrema_fin, periodoretencion, nivelarchivo, observaciones, piezadoc, estado "
+                + "from inventariocarga c order by idcarga; "
+                + "delete from inventariocarga", null);
+        }
+    }
 }
 
 namespace Caltavan.SGCPD.BL

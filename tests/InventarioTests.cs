@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -122,5 +123,38 @@ public class InventarioTests
         Assert.Equal("", n.Valor("txt_numerouc"));
         Assert.EndsWith("/ListadoInventario.aspx", n.Clic("btn_regresar").Url);
         Assert.Contains("RegistroInventario.aspx\"", n.Html);
+    }
+
+    static bool Habilitado(Navegador n, string boton) => !Regex.Match(n.Html, "<input [^>]*" + boton + "[^>]*>").Value.Contains("disabled");
+
+    static Navegador Validar(Navegador n, string archivo, byte[] datos) => n.Subir("FileCabecera", archivo, datos, "btnValidar");
+
+    static string Mensaje(Navegador n) => Regex.Match(n.Html, "_lblmensaje\">([^<]*)").Groups[1].Value;
+
+    [Fact]
+    public void CargaValidaLibroYSusErrores()
+    {
+        Navegador n = Ingresar("CargaMasivaUC.aspx");
+        Assert.Equal("* Seleccione un archivo Cabecera", Mensaje(Validar(n, "", new byte[0])));
+        Assert.Equal("* Archivo de carga es incorrecto.", Mensaje(Validar(n, "datos.txt", new byte[] { 65 })));
+        Assert.Equal("Error en la validación. Corrija los datos del Excel seleccionado. ", Mensaje(Validar(n, "CargaError.xlsx", File.ReadAllBytes("CargaError.xlsx"))));
+        Assert.Contains("Fila [3]", n.Html);
+        Assert.True(Habilitado(n, "btnValidar"));
+        Assert.Equal("Archivo Valido. 3 Filas Correctas", Mensaje(Validar(n, "Carga.xls", File.ReadAllBytes("Carga.xls"))));
+        Assert.True(Habilitado(n, "btnCargar") && !Habilitado(n, "btnValidar"));
+    }
+
+    [Fact]
+    public void CargaImportaUnidadesEItems()
+    {
+        Navegador n = Validar(Ingresar("CargaMasivaUC.aspx"), "Carga.xls", File.ReadAllBytes("Carga.xls")).Clic("btnCargar");
+        Assert.Equal("Importación finalizo con Exito!.", Mensaje(n));
+        Assert.True(Habilitado(n, "btnValidar") && !Habilitado(n, "btnCargar"));
+        n.Abrir("ListadoInventario.aspx");
+        Assert.Contains(">XLS-002<", n.Html);
+        n.Abrir("RegistroInventario.aspx?IdUnidad=" + Regex.Match(n.Html, "IdUnidad=(\\d+)\">XLS-001<").Groups[1].Value);
+        Assert.Equal("XLS-001", n.Valor("txt_numerouc"));
+        Assert.Contains("Cartas de 2001", n.Html);
+        Assert.Contains("Cartas de 2002", n.Html);
     }
 }

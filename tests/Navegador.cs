@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Text.RegularExpressions;
 
 /// <summary>
@@ -30,13 +31,33 @@ public class Navegador
     public Navegador Evento(string control, string argumento, params string[] cambios) =>
         Enviar(cambios.Concat(new[] { "__EVENTTARGET", Nombre(control), "__EVENTARGUMENT", argumento }).ToArray());
 
+    /// <summary>Clicks the button with the file given in the FileUpload control.</summary>
+    public Navegador Subir(string control, string archivo, byte[] datos, string boton)
+    {
+        subida = (Nombre(control), archivo, datos);
+        try { return Clic(boton); } finally { subida = default; }
+    }
+
+    (string Campo, string Archivo, byte[] Datos) subida;
+
     Navegador Enviar(string[] cambios)
     {
         Dictionary<string, string> campos = Campos();
         for (int i = 0; i < cambios.Length; i += 2)
             campos[cambios[i].StartsWith("__") ? cambios[i] : Nombre(cambios[i])] = cambios[i + 1];
         string accion = WebUtility.HtmlDecode(Regex.Match(Html, "<form [^>]*action=\"([^\"]*)\"").Groups[1].Value);
-        return Leer(http.PostAsync(new Uri(new Uri(Url), accion), new FormUrlEncodedContent(campos)).Result);
+        HttpContent cuerpo = new FormUrlEncodedContent(campos);
+        if (subida.Campo != null)
+        {
+            MultipartFormDataContent partes = new MultipartFormDataContent();
+            foreach (KeyValuePair<string, string> campo in campos)
+                partes.Add(new StringContent(campo.Value), campo.Key);
+            ByteArrayContent archivo = new ByteArrayContent(subida.Datos);
+            archivo.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data") { Name = '"' + subida.Campo + '"', FileName = '"' + subida.Archivo + '"' };
+            partes.Add(archivo);
+            cuerpo = partes;
+        }
+        return Leer(http.PostAsync(new Uri(new Uri(Url), accion), cuerpo).Result);
     }
 
     Dictionary<string, string> Campos()

@@ -19,6 +19,12 @@ create table inventariodetalle (
     fechaextrema_inicio int, fechaextrema_fin int, periodoretencion int, nivelarchivo int,
     observaciones varchar(500), piezadoc varchar(200), estado int);
 
+create table inventariocarga (
+    idcarga serial primary key, idarchivo int, numerouc varchar(50), ubicacion varchar(200), precintoactual varchar(50),
+    idfondodoc int, idseccion int, idsubseccion int, numeropaquetes int, idserie int, idsubserie int, piezadoc varchar(200),
+    descripcion varchar(500), nroregistro int, valor varchar(20), nrofolios int, fechaextrema_inicio int, fechaextrema_fin int,
+    periodoretencion int, nivelarchivo int, observaciones varchar(500), estado int, idusuario int, fechacarga timestamp);
+
 insert into archivo (descripcion) values ('Archivo Central'), ('Archivo de Gestion');
 insert into fondodocumental (descripcion) values ('Fondo Institucional'), ('Fondo Historico');
 insert into seccion (descripcion) values ('Gerencia General'), ('Administracion');
