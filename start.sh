@@ -3,7 +3,7 @@
 # (Mono's FastCGI server behind nginx). The servers keep running in the background.
 set -e
 cd "$(dirname "$0")"
-if ! command -v fastcgi-mono-server4 mcs nginx > /dev/null; then
+if ! dpkg -s mono-complete mono-fastcgi-server4 nginx-light > /dev/null 2>&1; then
     apt-get update
     DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete mono-fastcgi-server4 nginx-light
 fi
