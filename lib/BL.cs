@@ -22,15 +22,15 @@ namespace Caltavan.Inv.BL
             using (NpgsqlConnection cn = Abrir())
             using (NpgsqlDataReader dr = Comando(sql, parametros, cn, null).ExecuteReader())
             {
+                PropertyInfo[] propiedades = new PropertyInfo[dr.FieldCount];
+                for (int i = 0; i < propiedades.Length; i++)
+                    propiedades[i] = typeof(T).GetProperty(dr.GetName(i), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
                 while (dr.Read())
                 {
                     T obj = new T();
-                    for (int i = 0; i < dr.FieldCount; i++)
-                    {
-                        PropertyInfo p = typeof(T).GetProperty(dr.GetName(i), BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
-                        if (p != null && !dr.IsDBNull(i))
-                            p.SetValue(obj, dr.GetValue(i), null);
-                    }
+                    for (int i = 0; i < propiedades.Length; i++)
+                        if (propiedades[i] != null && !dr.IsDBNull(i))
+                            propiedades[i].SetValue(obj, dr.GetValue(i), null);
                     lista.Add(obj);
                 }
             }
