@@ -25,22 +25,19 @@ public class Navegador
     /// <summary>The value of a field as the browser would post it, or null.</summary>
     public string Valor(string id) { Campos().TryGetValue(Nombre(id), out string v); return v; }
 
-    public Navegador Clic(string boton, params string[] cambios) =>
-        Enviar(cambios.Append(boton).Append(Regex.Match(Html, "name=\"" + Regex.Escape(Nombre(boton)) + "\" value=\"([^\"]*)\"").Groups[1].Value).ToArray());
+    public Navegador Clic(string boton, params string[] cambios) => Enviar(ConBoton(boton, cambios), default);
 
     public Navegador Evento(string control, string argumento, params string[] cambios) =>
-        Enviar(cambios.Concat(new[] { "__EVENTTARGET", Nombre(control), "__EVENTARGUMENT", argumento }).ToArray());
+        Enviar(cambios.Concat(new[] { "__EVENTTARGET", Nombre(control), "__EVENTARGUMENT", argumento }).ToArray(), default);
 
     /// <summary>Clicks the button with the file given in the FileUpload control.</summary>
-    public Navegador Subir(string control, string archivo, byte[] datos, string boton)
-    {
-        subida = (Nombre(control), archivo, datos);
-        try { return Clic(boton); } finally { subida = default; }
-    }
+    public Navegador Subir(string control, string archivo, byte[] datos, string boton) =>
+        Enviar(ConBoton(boton, new string[0]), (Nombre(control), archivo, datos));
 
-    (string Campo, string Archivo, byte[] Datos) subida;
+    string[] ConBoton(string boton, string[] cambios) =>
+        cambios.Append(boton).Append(Regex.Match(Html, "name=\"" + Regex.Escape(Nombre(boton)) + "\" value=\"([^\"]*)\"").Groups[1].Value).ToArray();
 
-    Navegador Enviar(string[] cambios)
+    Navegador Enviar(string[] cambios, (string Campo, string Archivo, byte[] Datos) subida)
     {
         Dictionary<string, string> campos = Campos();
         for (int i = 0; i < cambios.Length; i += 2)
