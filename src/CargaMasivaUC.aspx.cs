@@ -77,7 +77,7 @@ public partial class Inventario_CargaMasivaUC : System.Web.UI.Page
         string Conexion;
         // The file path is taken from the label set just above, so it always points to the file
         // saved by this postback.
-        Conexion = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=\"" + lblcabecera.Text + "\";Extended Properties=\"Excel 8.0;\"";
+        Conexion = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=\"" + lblcabecera.Text + "\";Extended Properties=\"" + (Path.GetExtension(lblcabecera.Text).ToLower() == ".xlsx" ? "Excel 12.0 Xml" : "Excel 8.0") + ";\"";
         OleDbConnection oledbconn = new OleDbConnection();
         try
         {
@@ -87,6 +87,8 @@ public partial class Inventario_CargaMasivaUC : System.Web.UI.Page
         catch (Exception ex)
         {
             oledbconn.Close();
+            lblmensaje.Text = "* Archivo de carga es incorrecto.";
+            return;
         }
         // Holds the count of staged rows as a string. On failure it names the row being processed:
         // after one good row, a failing second row reports "Fila [2]". A row with an empty

@@ -98,10 +98,14 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
 
     private void CargarData()
     {
-        lbl_idunidad.Text = Request.QueryString["IdUnidad"];
+        lbl_idunidad.Text = Request.QueryString["IdUnidad"] ?? lbl_idunidad.Text;
         InventarioCabecera objInventario;
         objInventario = objInventarioCabeceraBL.ListarInventarioCabecera().Find(delegate(InventarioCabecera obj)
         { return obj.IdUnidad.Equals(Convert.ToInt32(lbl_idunidad.Text.Equals(string.Empty) ? "0" : lbl_idunidad.Text)); });
+        if (objInventario == null)
+        {
+            return;
+        }
         txt_numerouc.Text = objInventario.NumeroUC.ToString();
         ddl_archivo.SelectedValue = objInventario.IdArchivo.ToString();
         txt_ubicacion.Text = objInventario.Ubicacion;
@@ -356,9 +360,23 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
         CargarSubSeries();
         ddl_subserie.SelectedValue = objDetalle.IdSubSerie.ToString();
         txt_nroregistro.Text = objDetalle.NroRegistro.ToString();
-        rb_valor.SelectedValue = objDetalle.Valor.ToString();
+        if (objDetalle.Valor.ToString().Equals(string.Empty))
+        {
+            rb_valor.SelectedIndex = -1;
+        }
+        else
+        {
+            rb_valor.SelectedValue = objDetalle.Valor.ToString();
+        }
         txt_descripcion.Text = objDetalle.Descripcion;
-        rb_nivel_archivo.SelectedValue = objDetalle.NivelArchivo.ToString();
+        if (objDetalle.NivelArchivo.ToString().Equals("0"))
+        {
+            rb_nivel_archivo.SelectedIndex = -1;
+        }
+        else
+        {
+            rb_nivel_archivo.SelectedValue = objDetalle.NivelArchivo.ToString();
+        }
         txt_nrofolios.Text = objDetalle.NroFolios.ToString();
         txt_fextrema_ini.Text = objDetalle.FechaExtrema_Inicio.ToString();
         txt_fextrema_fin.Text = objDetalle.FechaExtrema_Fin.ToString();

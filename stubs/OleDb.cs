@@ -1,6 +1,7 @@
 // Stand-in for the OLE DB Excel provider (Microsoft.ACE.OLEDB.12.0, Windows only), with only what
 // CargaMasivaUC.aspx calls. Its types are in the global namespace, where they are found before
-// those of System.Data.OleDb. The workbook (.xls or .xlsx) is read with ExcelDataReader.
+// those of System.Data.OleDb. The workbook is read with ExcelDataReader: a binary .xls under the
+// Extended Properties "Excel 8.0", an .xlsx under any other.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -23,7 +24,10 @@ public class OleDbConnection
         Stream archivo = File.OpenRead((string)cadena["Data Source"]);
         try
         {
-            Lector = ExcelReaderFactory.CreateReader(archivo);
+            if (((string)cadena["Extended Properties"]).StartsWith("Excel 8.0"))
+                Lector = ExcelReaderFactory.CreateBinaryReader(archivo);
+            else
+                Lector = ExcelReaderFactory.CreateOpenXmlReader(archivo);
         }
         catch
         {

@@ -45,6 +45,7 @@ public class InventarioTests
         Navegador n = NuevaUnidad(uc);
         Assert.Equal("Registro grabado correctamente.", Alerta(n));
         Assert.DoesNotContain("disabled", Regex.Match(n.Html, "<input [^>]*btn_additems[^>]*>").Value);
+        Assert.Equal(uc, n.Clic("btn_recargar").Valor("txt_numerouc"));
         Assert.Equal("El Numero UC ya existe.", Alerta(NuevaUnidad(uc)));
     }
 
