@@ -74,10 +74,9 @@ public partial class Inventario_CargaMasivaUC : System.Web.UI.Page
             }
         }
 
-        string Conexion;
         // The file path is taken from the label set just above, so it always points to the file
         // saved by this postback.
-        Conexion = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=\"" + lblcabecera.Text + "\";Extended Properties=\"" + (Path.GetExtension(lblcabecera.Text).ToLower() == ".xlsx" ? "Excel 12.0 Xml" : "Excel 8.0") + ";\"";
+        string Conexion = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=\"" + lblcabecera.Text + "\";Extended Properties=\"" + (Path.GetExtension(lblcabecera.Text).ToLower() == ".xlsx" ? "Excel 12.0 Xml" : "Excel 8.0") + ";\"";
         OleDbConnection oledbconn = new OleDbConnection();
         try
         {
@@ -165,7 +164,6 @@ public partial class Inventario_CargaMasivaUC : System.Web.UI.Page
     {
         try
         {
-            InventarioCargaBL objInventarioCargaBL = new InventarioCargaBL();
             // This imports whatever is currently in staging. It depends on a validation having
             // filled staging first.
             objInventarioCargaBL.ImportarInventarioCarga();

@@ -99,8 +99,7 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
     private void CargarData()
     {
         lbl_idunidad.Text = Request.QueryString["IdUnidad"] ?? lbl_idunidad.Text;
-        InventarioCabecera objInventario;
-        objInventario = objInventarioCabeceraBL.ListarInventarioCabecera().Find(delegate(InventarioCabecera obj)
+        InventarioCabecera objInventario = objInventarioCabeceraBL.ListarInventarioCabecera().Find(delegate(InventarioCabecera obj)
         { return obj.IdUnidad.Equals(Convert.ToInt32(lbl_idunidad.Text.Equals(string.Empty) ? "0" : lbl_idunidad.Text)); });
         if (objInventario == null)
         {
@@ -120,8 +119,7 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
 
     private void CargarDataDetalle()
     {
-        List<InventarioDetalle> LisInventarioDetalle = new List<InventarioDetalle>();
-        LisInventarioDetalle = objInventarioDetalleBL.ListarInventarioDetalle().FindAll( delegate(InventarioDetalle obj) { return obj.IdUnidad.Equals(Convert.ToInt32(lbl_idunidad.Text.Equals(string.Empty) ? "0" : lbl_idunidad.Text)); });
+        List<InventarioDetalle> LisInventarioDetalle = objInventarioDetalleBL.ListarInventarioDetalle().FindAll( delegate(InventarioDetalle obj) { return obj.IdUnidad.Equals(Convert.ToInt32(lbl_idunidad.Text.Equals(string.Empty) ? "0" : lbl_idunidad.Text)); });
         gvw_Datos.DataSource = LisInventarioDetalle;
         gvw_Datos.DataBind();
     }
@@ -285,8 +283,7 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
     protected void gvw_Datos_RowEditing(object sender, GridViewEditEventArgs e)
     {
         lbl_idcontenido.Text = gvw_Datos.Rows[e.NewEditIndex].Cells[0].Text;
-        InventarioDetalle objDetalle = new InventarioDetalle();
-        objDetalle = objInventarioDetalleBL.ListarInventarioDetalle().Find(delegate(InventarioDetalle obj)
+        InventarioDetalle objDetalle = objInventarioDetalleBL.ListarInventarioDetalle().Find(delegate(InventarioDetalle obj)
                             { return obj.IdContenido.Equals(Convert.ToInt32(lbl_idcontenido.Text.Equals(string.Empty) ? "0" : lbl_idcontenido.Text )); });
         ddl_serie.SelectedValue = objDetalle.IdSerie.ToString();
         
@@ -353,8 +350,7 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
     protected void gvw_Datos_SelectedIndexChanged(object sender, EventArgs e)
     {
         lbl_idcontenido.Text = gvw_Datos.SelectedRow.Cells[0].Text;
-        InventarioDetalle objDetalle = new InventarioDetalle();
-        objDetalle = objInventarioDetalleBL.ListarInventarioDetalle().Find(delegate(InventarioDetalle obj)
+        InventarioDetalle objDetalle = objInventarioDetalleBL.ListarInventarioDetalle().Find(delegate(InventarioDetalle obj)
                             { return obj.IdContenido.Equals(Convert.ToInt32(lbl_idcontenido.Text.Equals(string.Empty) ? "0" : lbl_idcontenido.Text)); });
         ddl_serie.SelectedValue = objDetalle.IdSerie.ToString();
         CargarSubSeries();
