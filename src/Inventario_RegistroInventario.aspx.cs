@@ -105,7 +105,7 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
         {
             return;
         }
-        txt_numerouc.Text = objInventario.NumeroUC.ToString();
+        txt_numerouc.Text = objInventario.NumeroUC;
         ddl_archivo.SelectedValue = objInventario.IdArchivo.ToString();
         txt_ubicacion.Text = objInventario.Ubicacion;
         txt_nroprecinto.Text = objInventario.PrecintoActual;
@@ -251,7 +251,7 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
         objInvDetalle.IdSerie = Convert.ToInt32(ddl_serie.SelectedValue.Equals(string.Empty) ? "0" : ddl_serie.SelectedValue);
         objInvDetalle.IdSubSerie = Convert.ToInt32(ddl_subserie.SelectedValue.Equals(string.Empty) ? "0" : ddl_subserie.SelectedValue);
         objInvDetalle.Descripcion = txt_descripcion.Text;
-        objInvDetalle.Valor = rb_valor.SelectedValue.ToString();
+        objInvDetalle.Valor = rb_valor.SelectedValue;
         objInvDetalle.NroRegistro = Convert.ToInt32(txt_nroregistro.Text.Equals(string.Empty) ? "0" : txt_nroregistro.Text );
         objInvDetalle.NroFolios = Convert.ToInt32(txt_nrofolios.Text.Equals(string.Empty) ? "0" : txt_nrofolios.Text);
         objInvDetalle.FechaExtrema_Inicio = Convert.ToInt32(txt_fextrema_ini.Text.Equals(string.Empty) ? "0" : txt_fextrema_ini.Text);
@@ -298,13 +298,13 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
         }
         
         txt_nroregistro.Text = objDetalle.NroRegistro.ToString();
-        if (objDetalle.Valor.ToString().Equals(string.Empty))
+        if (objDetalle.Valor.Equals(string.Empty))
         {
             rb_valor.SelectedIndex = -1;
         }
         else
         {
-            rb_valor.SelectedValue = objDetalle.Valor.ToString();
+            rb_valor.SelectedValue = objDetalle.Valor;
         }
 
             txt_descripcion.Text = objDetalle.Descripcion;
@@ -356,13 +356,13 @@ public partial class Inventario_RegistroInventario : System.Web.UI.Page
         CargarSubSeries();
         ddl_subserie.SelectedValue = objDetalle.IdSubSerie.ToString();
         txt_nroregistro.Text = objDetalle.NroRegistro.ToString();
-        if (objDetalle.Valor.ToString().Equals(string.Empty))
+        if (objDetalle.Valor.Equals(string.Empty))
         {
             rb_valor.SelectedIndex = -1;
         }
         else
         {
-            rb_valor.SelectedValue = objDetalle.Valor.ToString();
+            rb_valor.SelectedValue = objDetalle.Valor;
         }
         txt_descripcion.Text = objDetalle.Descripcion;
         if (objDetalle.NivelArchivo.ToString().Equals("0"))
